@@ -3,9 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class UVScroller : MonoBehaviour
 {
+    public float scrollSpeed;
+
     public UVScroller() => scrollSpeed = 0.1F;
 
-    public override void Update()
+    public void Update()
     {
         // The bitwise OR adds the depth flag while keeping any other depth texture modes the
         // camera already has.
@@ -17,7 +19,7 @@ public partial class UVScroller : MonoBehaviour
         renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0F));
     }
 
-    public override void Main()
+    public void Main()
     {
     }
 }

@@ -49,6 +49,7 @@ public class CreditScreen : MonoBehaviour {
 	
 	
 	void StartMovement () {
+		start = true ;
 	}
 	
 	void FixedUpdate () {
@@ -82,6 +83,9 @@ public class CreditScreen : MonoBehaviour {
 	
 	
 	public void OnMouseDown() {
+		autoMove = false ;
+		trackPath = true ;
+		initialYPos = guiCamera.ScreenToWorldPoint(Input.mousePosition).y ;
 	}
 	
 	void OnMouseDrag () {

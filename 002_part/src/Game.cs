@@ -62,6 +62,7 @@ public class Game : MonoBehaviour {
 	
 	public enum GameState{
 		Start,
+		WaitingForStartGame = Start,
 		Playing,
 		GameOver,
 		LoadNextLevel,

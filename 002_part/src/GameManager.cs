@@ -105,6 +105,8 @@ public class GameManager : MonoBehaviour {
 				Game.score = 0;
 				// Index range 0..3 matches the four stars a level can hold.
 				StarPointsScript.starCollectedTime = new int[4];
+				StarPointsScript.starsCollected = 0;
+				PlayingObject.isBallBroken = false;
 				// Resetting score and state here runs before the first Update, so the end-of-level
 				// branches never see old values.
 				Game.gameState = Game.GameState.Start;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MibeNexLoadingScript : MonoBehaviour {
+	
+	public static bool isStarting = false ;
+}
