@@ -216,6 +216,7 @@ public class UIController : MonoBehaviour
 			boxesInappImages[3].active = false;
 		}
 		
+		Game.UpdateNumberBoxesExplored();
 		if(Game.isSecondBoxAvailable == 0)
 		{
 			if(Game.numbersOfBoxesExplored > 1)
