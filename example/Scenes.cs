@@ -226,7 +226,7 @@ public static class Scenes
 		uiManager.uiCameras = new UIManager.CameraSettings[] { new UIManager.CameraSettings { camera = mainCamera.camera }, new UIManager.CameraSettings() };
 		Part<FingerManager>("FingerManager", null);
 		Make("Instructions", null, 0, 0);
-		Add<AudioSource>(Make("Audio Fan", null, 0, 0));
+		Add<AudioSource>(Make("Audio Fan", null, 0, 0)).clip = new AudioClip();
 		Add<AudioSource>(Make("AudioBubble", null, 0, 0));
 		Make("News Paper", null, 0, -6);
 
