@@ -298,7 +298,7 @@ public static class Scenes
 
 		GameManager gameManager = Add<GameManager>(Make("Game Manager", null, 0, 0));
 		gameManager.gameGUIBOX = Gui();
-		gameManager.carvingSequence = new string[] { "Red", "Green", "Yellow" };
+		gameManager.carvingSequence = new string[] { "Red", "Green", "Red" };
 		gameManager.generationSequence = new string[] { "Red", "Red", "Red" };
 	}
 
