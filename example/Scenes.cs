@@ -344,6 +344,7 @@ public static class Scenes
 
 		FoodChanger("Food Changer 1", -3, 1.5f, Game.ObjectColor.Red);
 		FoodChanger("Food Changer 2", -2, 1.5f, Game.ObjectColor.Green);
+		// The two detectors overlap, so the engine reports their contact as the level starts.
 		Engine.Contact(GameObject.Find("Food Changer 1").transform.FindChild("FoodChangerDetector").gameObject,
 			GameObject.Find("Food Changer 2").transform.FindChild("FoodChangerDetector").gameObject, true);
 

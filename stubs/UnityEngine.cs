@@ -128,7 +128,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
@@ -140,8 +140,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 	}
 
 	public class Behaviour : Component

@@ -11,8 +11,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { return ((Vector3)this).normalized; } }
 
 		public static Vector2 operator *(Vector2 v, float d) { return new Vector2(v.x * d, v.y * d); }
 		public static Vector2 operator -(Vector2 v) { return new Vector2(-v.x, -v.y); }
@@ -154,7 +152,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }

@@ -214,7 +214,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 480;
-		public static int height = 320;
 	}
 
 	public static class Application

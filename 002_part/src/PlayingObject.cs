@@ -14,8 +14,8 @@ public class PlayingObject : MonoBehaviour {
 	
 	public FoodChangerScript currentFoodChangerScript ;
 	public Transform targetTransform ;
-	public float targetSpeed = 2.0f ;
 	
+	private float targetSpeed = 2.0f ;
 	private Fan currentFan ;
 	
 	public void SetColor (string color) {
