@@ -228,9 +228,7 @@ namespace UnityEngine
 		/// <summary>Starts over as at launch: no objects, time 0, empty PlayerPrefs.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.ToArray()) DestroyNow(g);
-			invocations.Clear();
-			destroys.Clear();
+			DestroyAll();
 			time = realtime = 0;
 			pendingLevel = -1;
 			Time.timeScale = 1;
@@ -243,14 +241,19 @@ namespace UnityEngine
 
 		public static void LoadScene(int level)
 		{
-			foreach (GameObject g in objects.ToArray()) DestroyNow(g);
-			invocations.Clear();
-			destroys.Clear();
+			DestroyAll();
 			Application.loadedLevel = level;
 			Print("scene " + level);
 			sceneBuilder(level);
 			foreach (MonoBehaviour b in Behaviours(false))
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+		}
+
+		static void DestroyAll()
+		{
+			foreach (GameObject g in objects.ToArray()) DestroyNow(g);
+			invocations.Clear();
+			destroys.Clear();
 		}
 
 		internal static void RequestLevel(int level) { pendingLevel = level; }

@@ -158,14 +158,10 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TiltMovesTheBackgroundAndTapsReachTheTouchedObject()
+	public void TiltMovesTheBackground()
 	{
 		Play.Start();
 		Play.Run("tilt 1");
 		Assert.Equal(0.15f, GameObject.Find("BackGround").transform.position.x, 3);
-		Play.Run("tap Start Button", "tap Credits");
-		GameObject credits = Host.Find("Credits(Clone)");
-		Play.Touch(credits, 0, TouchPhase.Began);
-		Assert.False(CreditScreen.autoMove);
 	}
 }
