@@ -13,7 +13,16 @@ public static class Host
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
-			if (line.Trim().Length > 0) Run(line.Trim());
+		{
+			try
+			{
+				if (line.Trim().Length > 0) Run(line.Trim());
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException)
+			{
+				Engine.Print(e.Message);
+			}
+		}
 	}
 
 	public static void Start()
