@@ -245,8 +245,7 @@ namespace UnityEngine
 			Application.loadedLevel = level;
 			Print("scene " + level);
 			sceneBuilder(level);
-			foreach (MonoBehaviour b in Behaviours(false))
-				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+			foreach (MonoBehaviour b in Behaviours(false)) Wake(b);
 		}
 
 		static void DestroyAll()
@@ -273,7 +272,7 @@ namespace UnityEngine
 			{
 				if (b.started) continue;
 				b.started = true;
-				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+				Wake(b);
 				Call(b, "Start");
 			}
 			if (Time.timeScale > 0)
@@ -345,11 +344,16 @@ namespace UnityEngine
 		{
 			if (!root.live) return;
 			foreach (Component c in root.components.ToArray())
-			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && !b.awoken) { b.awoken = true; Call(b, "Awake"); }
-			}
+				if (c is MonoBehaviour) Wake((MonoBehaviour)c);
 			foreach (Transform child in root.transform.children.ToArray()) Awake(child.gameObject);
+		}
+
+		/// <summary>Awake runs once, the first time a behaviour is live.</summary>
+		static void Wake(MonoBehaviour b)
+		{
+			if (b.awoken) return;
+			b.awoken = true;
+			Call(b, "Awake");
 		}
 
 		internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
