@@ -1,6 +1,7 @@
 // The host's part: starts the game at the menu, then plays one input line at a time from standard
-// input, each followed by a short run of frames. The printed events are the screen.
+// input, each followed by a second of frames. The printed events are the screen and the sound.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Host
@@ -33,25 +34,38 @@ public static class Host
 		Engine.RunFrames(framesPerCommand);
 	}
 
+	/// <summary>One input line: its commands, split by " ; ", take effect in the same frame, then a second of frames runs.</summary>
 	public static void Run(string line)
 	{
 		Engine.Print("> " + line);
-		string[] words = line.Split(' ');
-		string rest = line.Substring(words[0].Length).Trim();
+		List<List<UnityEngine.Touch>> frames = new List<List<UnityEngine.Touch>>();
+		bool played = false;
+		foreach (string command in line.Split(new string[] { " ; " }, StringSplitOptions.None))
+			played |= Apply(command.Trim(), frames);
+		RunTouches(frames);
+		if (played) Engine.RunFrames(framesPerCommand);
+	}
+
+	/// <summary>Gives one command's input: contacts, keys and tilt at once, touches into the frames to come. False for wait, show and a mistake.</summary>
+	static bool Apply(string command, List<List<UnityEngine.Touch>> frames)
+	{
+		string[] words = command.Split(' ');
+		string rest = command.Substring(words[0].Length).Trim();
+		int finger = frames.Count > 0 ? frames[0].Count : 0;
 		switch (words[0])
 		{
 			case "tap":
 				float x, y;
 				Vector3 point = words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y) ? new Vector3(x, y) : Find(rest).transform.position;
-				Touch(point, TouchPhase.Began);
-				Touch(point, TouchPhase.Ended);
+				AddTouch(frames, 0, finger, point, TouchPhase.Began);
+				AddTouch(frames, 1, finger, point, TouchPhase.Ended);
 				break;
 			case "drag":
 				Vector3 start = Find(string.Join(" ", words, 1, words.Length - 3)).transform.position;
 				Vector3 move = new Vector3(float.Parse(words[words.Length - 2]), float.Parse(words[words.Length - 1]));
-				Touch(start, TouchPhase.Began);
-				for (int i = 1; i <= 10; i++) Touch(start + move * (i / 10f), TouchPhase.Moved);
-				Touch(start + move, TouchPhase.Ended);
+				AddTouch(frames, 0, finger, start, TouchPhase.Began);
+				for (int i = 1; i <= 10; i++) AddTouch(frames, i, finger, start + move * (i / 10f), TouchPhase.Moved);
+				AddTouch(frames, 11, finger, start + move, TouchPhase.Ended);
 				break;
 			case "key":
 				Input.keysDown.Add(rest);
@@ -62,39 +76,68 @@ public static class Host
 			case "contact":
 			case "leave":
 				GameObject[] pair = FindPair(words);
+				foreach (GameObject g in pair)
+					if (!g.collider) throw new ArgumentException(g.name + " has no collider");
 				Engine.Contact(pair[0], pair[1], words[0] == "contact");
 				break;
 			case "wait":
+				RunTouches(frames);
 				Engine.RunFrames((int)Math.Round(float.Parse(rest) / Engine.frameTime));
-				return;
+				return false;
 			case "show":
-				Show();
-				return;
+				RunTouches(frames);
+				if (rest.Length > 0) Show(rest);
+				else Show();
+				return false;
 			default:
 				Engine.Print("unknown command: " + words[0]);
-				return;
+				return false;
 		}
-		Engine.RunFrames(framesPerCommand);
+		return true;
 	}
 
-	static void Touch(Vector3 point, TouchPhase phase)
+	/// <summary>A finger's touch at a world point, made in pixels, in the given frame to come.</summary>
+	static void AddTouch(List<List<UnityEngine.Touch>> frames, int frame, int finger, Vector3 point, TouchPhase phase)
 	{
-		Input.touches = new UnityEngine.Touch[] { new UnityEngine.Touch { position = point, phase = phase } };
-		Engine.RunFrame();
+		while (frames.Count <= frame) frames.Add(new List<UnityEngine.Touch>());
+		frames[frame].Add(new UnityEngine.Touch { position = Engine.ScreenPoint(point), phase = phase, fingerId = finger });
 	}
 
-	/// <summary>A live object by name, or by path "Parent/Child" for children of the same name.</summary>
-	public static GameObject Find(string path)
+	static void RunTouches(List<List<UnityEngine.Touch>> frames)
 	{
-		string[] names = path.Split('/');
-		GameObject found = GameObject.Find(names[0]);
-		for (int i = 1; found && i < names.Length; i++)
+		foreach (List<UnityEngine.Touch> touches in frames)
 		{
-			Transform child = found.transform.FindChild(names[i]);
-			found = child ? child.gameObject : null;
+			Input.touches = touches.ToArray();
+			Engine.RunFrame();
 		}
-		if (!found) throw new ArgumentException("no live object " + path);
+		frames.Clear();
+	}
+
+	/// <summary>Every live object of that name, or of that path "Parent/Child", in the order they were made.</summary>
+	public static List<GameObject> FindAll(string path)
+	{
+		List<GameObject> found = new List<GameObject>();
+		string[] names = path.Split('/');
+		for (int i = 0; i < names.Length; i++)
+		{
+			List<GameObject> parents = found;
+			found = new List<GameObject>();
+			foreach (Transform t in (Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+				if (t.name == names[i] && (i == 0 || t.parent != null && parents.Contains(t.parent.gameObject))) found.Add(t.gameObject);
+		}
 		return found;
+	}
+
+	/// <summary>A live object by name or path; "NAME#n" is the n-th of them.</summary>
+	public static GameObject Find(string name)
+	{
+		int hash = name.LastIndexOf('#'), n;
+		string path = name;
+		if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) n = 1;
+		else path = name.Substring(0, hash);
+		List<GameObject> found = FindAll(path);
+		if (n < 1 || n > found.Count) throw new ArgumentException("no live object " + name);
+		return found[n - 1];
 	}
 
 	/// <summary>The two objects named by the words after the command, split where both exist.</summary>
@@ -114,5 +157,28 @@ public static class Host
 		Engine.Print("scene " + Application.loadedLevel + ", state " + Game.gameState + ", time " + Game.timePassed + ", score " + Game.score);
 		foreach (TextMesh text in (TextMesh[])UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
 			if (text.text.Length > 0) Engine.Print("  " + text.name + ": " + text.text);
+	}
+
+	/// <summary>Each live object of that name: its place, then what it has of angle, velocity, animation, toggle state, slider value, volume and texture offset.</summary>
+	static void Show(string name)
+	{
+		List<GameObject> found = name.Contains("#") ? new List<GameObject> { Find(name) } : FindAll(name);
+		if (found.Count == 0) throw new ArgumentException("no live object " + name);
+		foreach (GameObject g in found)
+		{
+			string line = name + " at " + g.transform.position;
+			float angle = g.transform.eulerAngles.z;
+			if (angle.ToString("0.00") != "0.00" && angle.ToString("0.00") != "360.00") line += ", angle " + angle.ToString("0.00");
+			if (g.rigidbody) line += ", velocity " + g.rigidbody.velocity;
+			PackedSprite sprite = g.GetComponent<PackedSprite>();
+			if (sprite && sprite.playing.Length > 0) line += ", playing " + sprite.playing;
+			UIStateToggleBtn toggle = g.GetComponent<UIStateToggleBtn>();
+			if (toggle) line += ", state " + toggle.StateNum;
+			UISlider slider = g.GetComponent<UISlider>();
+			if (slider) line += ", value " + slider.Value.ToString("0.00");
+			if (g.audio) line += ", volume " + g.audio.volume.ToString("0.00");
+			if (g.renderer && g.renderer.material.offsetSet) line += ", offset " + g.renderer.material.GetTextureOffset("_MainTex").x.ToString("0.00");
+			Engine.Print(line);
+		}
 	}
 }

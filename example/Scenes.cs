@@ -74,11 +74,21 @@ public static class Scenes
 
 	static T Part<T>(string name, GameObject parent) where T : Component, new() { return Add<T>(Make(name, parent, 0, 0)); }
 
-	static AudioClip[] Clips(int count)
+	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+
+	static AudioClip[] Clips(string name, int count)
 	{
 		AudioClip[] clips = new AudioClip[count];
-		for (int i = 0; i < count; i++) clips[i] = new AudioClip();
+		for (int i = 0; i < count; i++) clips[i] = Clip(name + " " + (i + 1));
 		return clips;
+	}
+
+	/// <summary>An audio source with the clip it plays, named for what it is.</summary>
+	static AudioSource Sound(GameObject g, string clip)
+	{
+		AudioSource source = Add<AudioSource>(g);
+		source.clip = Clip(clip);
+		return source;
 	}
 
 	static GameObject Camera(string name, string tag)
@@ -92,13 +102,13 @@ public static class Scenes
 	static void Menu()
 	{
 		GameObject mainCamera = Camera("Main Camera", "MainCamera");
-		Add<AudioSource>(mainCamera);
+		Sound(mainCamera, "menu theme");
 		Add<CameraRotationScript>(mainCamera);
 		GameObject guiCamera = Camera("GUI Camera", "Untagged");
 		GameObject background = Make("BackGround", null, 0, 0, 10);
 		Add<Renderer>(background);
 		Add<UVScroller>(background);
-		Add<AudioSource>(Make("Audio Bubble", null, 0, 0));
+		Sound(Make("Audio Bubble", null, 0, 0), "bubble");
 		UIManager uiManager = Part<UIManager>("UIManager", null);
 
 		GameObject menu = Make("UIController", null, 0, 0);
@@ -144,7 +154,7 @@ public static class Scenes
 		Button("Box List Home", null, 16, -3.5f, ui, "HomeButtonClicked");
 		GameObject carousel = Make("Carousel", null, 20, -2);
 		Box(carousel, 14, 1.5f, false);
-		Add<AudioSource>(carousel);
+		Sound(carousel, "swipe");
 		BoxColliderScript boxes = Add<BoxColliderScript>(carousel);
 		boxes.guiCamera = guiCamera.camera;
 		boxes.boxListCameraPosition = ui.listBoxPositionFullVersion;
@@ -226,8 +236,8 @@ public static class Scenes
 		uiManager.uiCameras = new UIManager.CameraSettings[] { new UIManager.CameraSettings { camera = mainCamera.camera }, new UIManager.CameraSettings() };
 		Part<FingerManager>("FingerManager", null);
 		Make("Instructions", null, 0, 0);
-		Add<AudioSource>(Make("Audio Fan", null, 0, 0)).clip = new AudioClip();
-		Add<AudioSource>(Make("AudioBubble", null, 0, 0));
+		Sound(Make("Audio Fan", null, 0, 0), "fan");
+		Sound(Make("AudioBubble", null, 0, 0), "bubble");
 		Make("News Paper", null, 0, -6);
 
 		// The tank: frame, corners and the water that takes pushes.
@@ -246,7 +256,7 @@ public static class Scenes
 		GameObject water = Make("Water", null, 0, 0.5f, 1);
 		Box(water, 8, 5, false);
 		CoverScript cover = Add<CoverScript>(water);
-		cover.belowWaterAudio = Add<AudioSource>(water);
+		cover.belowWaterAudio = Sound(water, "ripple");
 		cover.leftButtonPos = Make("Left Push", null, 0, 2.8f).transform;
 		cover.rightButtonPos = Make("Right Push", null, 0, 2.8f).transform;
 		cover.pushButtonPrefab = Prefab("Ripple");
@@ -257,10 +267,13 @@ public static class Scenes
 		Box(food, 0.4f, 0.4f, false);
 		Add<Rigidbody>(food);
 		Add<BallCollider>(food);
-		Add<PlayingObject>(food).mySprite = Add<PackedSprite>(food);
+		// A ball's sprite plays its colour, red until a colour point changes it.
+		PackedSprite foodSprite = Add<PackedSprite>(food);
+		foodSprite.PlayAnim(Game.ObjectColor.Red.ToString());
+		Add<PlayingObject>(food).mySprite = foodSprite;
 		GameObject generatorObject = Make("Food Generator", null, 0, -3);
 		Box(generatorObject, 1, 0.8f, false);
-		Add<AudioSource>(generatorObject);
+		Sound(generatorObject, "food");
 		FoodGenerator generator = Add<FoodGenerator>(generatorObject);
 		generator.foodPrefab = food;
 		generator.parentTransform = generatorObject.transform;
@@ -270,15 +283,15 @@ public static class Scenes
 		GameObject alien = Make("Alien", null, 3, -2);
 		alien.tag = "Alien";
 		GameObject bucketObject = Trigger("BucketCollider", alien, 0, 0.3f);
-		Add<AudioSource>(bucketObject);
+		AudioSource bucketAudio = Sound(bucketObject, "grab");
 		Bucket bucket = Add<Bucket>(bucketObject);
-		bucket.foodGrabingSound = new AudioClip();
-		bucket.foodEatingSound = new AudioClip();
-		bucket.stompSound = new AudioClip();
-		bucket.fartSounds = Clips(2);
-		bucket.angrySounds = Clips(2);
-		bucket.happySounds = Clips(2);
-		bucket.feedMeSounds = Clips(2);
+		bucket.foodGrabingSound = bucketAudio.clip;
+		bucket.foodEatingSound = Clip("eat");
+		bucket.stompSound = Clip("stomp");
+		bucket.fartSounds = Clips("fart", 2);
+		bucket.angrySounds = Clips("angry", 2);
+		bucket.happySounds = Clips("happy", 2);
+		bucket.feedMeSounds = Clips("feed me", 2);
 		bucket.headSprite = Part<PackedSprite>("Head", alien);
 		bucket.headBack = Make("Head Back", alien, 0, 0);
 		bucket.mouthSprite = Part<PackedSprite>("Mouth", alien);
@@ -291,7 +304,7 @@ public static class Scenes
 		AchievementsScript achievementsScript = Add<AchievementsScript>(achievements);
 		achievementsScript.achievementPanel = Add<UIPanel>(achievements);
 		achievementsScript.achievementText = Text("Achievement Text", achievements, 0, 0);
-		Add<AudioSource>(achievements);
+		Sound(achievements, "award");
 		for (int i = 1; i <= 4; i++) Add<StarPointsScript>(Trigger("Star " + i, null, -3 + i * 1.2f, 2));
 
 		Obstacles();
@@ -312,27 +325,28 @@ public static class Scenes
 	/// <summary>One of each obstacle.</summary>
 	static void Obstacles()
 	{
-		GameObject bubbleObject = Trigger("Bubble", null, -2, -1.5f);
+		// Left of the food changers, so the rising bubble stays clear of them.
+		GameObject bubbleObject = Trigger("Bubble", null, -3.7f, -1.5f);
 		bubbleObject.tag = "Bubble";
-		Add<AudioSource>(bubbleObject);
+		Sound(bubbleObject, "bubble");
 		BubbleScript bubble = Add<BubbleScript>(bubbleObject);
 		bubble.mySprite = Add<PackedSprite>(bubbleObject);
 		bubble.myTransform = bubbleObject.transform;
-		bubble.ballTapped = Part<AudioSource>("Bubble Pop", bubbleObject);
+		bubble.ballTapped = Sound(Make("Bubble Pop", bubbleObject, 0, 0), "pop");
 		Add<CameraCollider>(Trigger("Bubble Top", bubbleObject, 0, 0.3f)).bubbleScript = bubble;
 		Add<BubbleColliderScript>(Trigger("Bubble Collider", bubbleObject, 0, 0)).bubble = bubble;
 
 		GameObject bumper = Wall("Bumper", -3, 0, 0.5f, 0.5f);
 		bumper.tag = "Bumper";
-		Add<AudioSource>(bumper);
+		Sound(bumper, "bump");
 		Add<Bumper>(bumper).myPanel = Add<UIPanel>(bumper);
 		GameObject bouncyFish = Wall("Bouncy Fish", 3, 0, 0.5f, 0.5f);
 		bouncyFish.tag = "Fish";
-		Add<AudioSource>(bouncyFish);
+		Sound(bouncyFish, "bounce");
 		Add<BouncyFish>(bouncyFish).myPanel = Add<UIPanel>(bouncyFish);
 
 		GameObject field = Trigger("Electric Field", null, 2, -1);
-		Add<AudioSource>(field);
+		Sound(field, "zap");
 		ElectricField electricField = Add<ElectricField>(field);
 		electricField.spark1 = Make("Spark 1", field, 0, 0).transform;
 		electricField.spark2 = Make("Spark 2", field, 0, 0).transform;
@@ -349,7 +363,7 @@ public static class Scenes
 			GameObject.Find("Food Changer 2").transform.FindChild("FoodChangerDetector").gameObject, true);
 
 		GameObject colorPoint = Trigger("Color Point", null, -1, 0);
-		Add<AudioSource>(colorPoint);
+		Sound(colorPoint, "colour");
 		Add<ColorChangePoint>(colorPoint).changedColor = Game.ObjectColor.Green;
 		EntryPoint entry = Add<EntryPoint>(Trigger("Entry Gate", null, 1, 0));
 		entry.entryColor = Game.ObjectColor.Green;
@@ -358,12 +372,12 @@ public static class Scenes
 		GameObject fish = Make("Eating Fish", null, 0, 1);
 		Add<Rigidbody>(fish);
 		GameObject mouth = Trigger("Fish Mouth", fish, -0.3f, 0);
-		Add<AudioSource>(mouth);
+		AudioSource mouthAudio = Sound(mouth, "chew");
 		EatingFish eatingFish = Add<EatingFish>(mouth);
 		eatingFish.fishParticle = Make("Fish Particle", fish, 0, 0);
 		eatingFish.mySprite = Add<PackedSprite>(mouth);
-		eatingFish.burpSound = new AudioClip();
-		eatingFish.eatingSound = new AudioClip();
+		eatingFish.burpSound = Clip("burp");
+		eatingFish.eatingSound = mouthAudio.clip;
 
 		Trigger("GoldFish Small", null, 1, -2);
 		Add<DestructiveBar>(Wall("D Bar", 0, -1, 1, 0.2f)).gameObject.tag = "D Bar";
@@ -376,7 +390,7 @@ public static class Scenes
 		GameObject body = Make(name, null, x, y, 0.2f);
 		body.tag = "Food Changer";
 		Box(body, 0.6f, 0.6f, false);
-		Add<AudioSource>(body);
+		Sound(body, "turn");
 		FoodChangerScript changer = Add<FoodChangerScript>(body);
 		changer.mouth1 = Make("Mouth 1", body, -0.3f, 0);
 		changer.mouth2 = Make("Mouth 2", body, 0.3f, 0);
@@ -396,10 +410,9 @@ public static class Scenes
 		Add<Camera>(gui);
 		GameUIController ui = Add<GameUIController>(gui);
 		ui.boxPrefab = Prefab("Box");
-		ui.nextLevelAudio = Part<AudioSource>("Next Level Audio", gui);
-		ui.gameOverAudio = Part<AudioSource>("Game Over Audio", gui);
-		ui.themeSong = Part<AudioSource>("Theme Song", gui);
-		ui.themeSong.clip = new AudioClip();
+		ui.nextLevelAudio = Sound(Make("Next Level Audio", gui, 0, 0), "level clear");
+		ui.gameOverAudio = Sound(Make("Game Over Audio", gui, 0, 0), "game over");
+		ui.themeSong = Sound(Make("Theme Song", gui, 0, 0), "theme");
 		ui.fader = Part<UIButton>("Fader", gui);
 		ui.starPointsObject = Make("Star Points", gui, 0, 4);
 		ui.homeButton = Button("Home", gui, -3, 3, ui, "HomeButtonClicked").gameObject;
@@ -411,14 +424,16 @@ public static class Scenes
 		ui.feedSymbolSprite = Part<PackedSprite>("Feed Symbol", gui);
 
 		GameObject clockObject = Make("Clock", gui, 3, 3);
-		Add<AudioSource>(clockObject);
 		ui.clockPanel = Add<UIPanel>(clockObject);
 		ui.clock = Add<Clock>(clockObject);
 		ui.clock.needle = Make("Needle", clockObject, 0, 0).transform;
-		ui.clock.clockSounds = Clips(2);
-		ui.clock.notificationSounds = Clips(3);
+		ui.clock.clockSounds = Clips("tick", 2);
+		ui.clock.notificationSounds = Clips("quarter", 3);
+		Add<AudioSource>(clockObject).clip = ui.clock.clockSounds[0];
 
+		// The popups are hidden until their panel is activated.
 		GameObject pause = Make("Pause Panel", gui, 0, 0);
+		pause.active = false;
 		ui.pauseScreenPanel = Add<UIPanel>(pause);
 		Button("Continue", pause, 0, 1.5f, ui, "ContinueButtonClicked");
 		Button("Restart", pause, 0, 0.5f, ui, "RestartButtonClicked");
@@ -426,6 +441,7 @@ public static class Scenes
 		Button("Main Menu", pause, 0, -1.5f, ui, "MainMenuButtonClicked");
 
 		GameObject nextLevel = Make("Next Level Popup", gui, 5, 0);
+		nextLevel.active = false;
 		ui.nextLevelGameObject = nextLevel;
 		ui.nextLevelPanel = Add<UIPanel>(nextLevel);
 		NextLevelPopup popup = ui.nextLevelPopup = Add<NextLevelPopup>(nextLevel);
@@ -435,13 +451,16 @@ public static class Scenes
 		Button("Next Level", nextLevel, 0, -1, ui, "NextLevelPopupClicked");
 
 		GameObject gameOver = Make("Game Over Popup", gui, -5, 0);
+		gameOver.active = false;
 		ui.gameOverPanel = Add<UIPanel>(gameOver);
 		Button("Retry", gameOver, 0, -1, ui, "RestartButtonClicked");
 		Button("Over Menu", gameOver, 0, -2, ui, "MainMenuButtonClicked");
 
 		GameObject rateIt = Make("Rate It", gui, 0, 0);
 		rateIt.active = false;
-		Button("Rate Later", rateIt, 0, -3.5f, ui, "LoadLevel");
+		RateItScript rateItScript = Add<RateItScript>(rateIt);
+		Button("Rate", rateIt, -1.5f, -3.5f, rateItScript, "RateClicked");
+		Button("Rate Later", rateIt, 1.5f, -3.5f, rateItScript, "LaterClicked");
 		ui.rateItPrefab = rateIt;
 
 		GameObject unlock = Make("Unlock", gui, 0, 0);

@@ -76,6 +76,8 @@ public class UIPanel : MonoBehaviour
 	public void StartTransition(UIPanelManager.SHOW_MODE mode)
 	{
 		lastMode = mode;
+		if (mode == UIPanelManager.SHOW_MODE.HIDE) gameObject.active = false;
+		else if (mode == UIPanelManager.SHOW_MODE.ACTIVATE) gameObject.active = true;
 		Engine.Print("panel " + name + " " + mode);
 	}
 }
@@ -95,7 +97,7 @@ public class UIManager : MonoBehaviour
 		foreach (Touch touch in Input.touches)
 		{
 			if (touch.phase != TouchPhase.Began || blockInput) continue;
-			foreach (RaycastHit hit in Physics.RaycastAll(new Ray(touch.position, Vector3.forward)))
+			foreach (RaycastHit hit in Physics.RaycastAll(new Ray(Engine.WorldPoint(touch.position), Vector3.forward)))
 			{
 				UIControl control = hit.collider.GetComponent<UIControl>();
 				if (control) control.Press();

@@ -223,7 +223,22 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
+		/// <summary>Pixels to a world unit on the screen, whose middle is the world's origin.</summary>
+		public const float pixelsPerUnit = 48;
+
 		public static void Print(string line) { Console.WriteLine(line); }
+
+		/// <summary>The world x and y under a screen point in pixels.</summary>
+		public static Vector3 WorldPoint(Vector3 screenPoint)
+		{
+			return new Vector3((screenPoint.x - Screen.width / 2f) / pixelsPerUnit, (screenPoint.y - Screen.height / 2f) / pixelsPerUnit, screenPoint.z);
+		}
+
+		/// <summary>The screen point in pixels over a world point.</summary>
+		public static Vector3 ScreenPoint(Vector3 worldPoint)
+		{
+			return new Vector3(worldPoint.x * pixelsPerUnit + Screen.width / 2f, worldPoint.y * pixelsPerUnit + Screen.height / 2f, worldPoint.z);
+		}
 
 		/// <summary>Starts over as at launch: no objects, time 0, empty PlayerPrefs.</summary>
 		public static void Reset()

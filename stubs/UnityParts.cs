@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's parts (UnityEngine): bodies, colliders and raycasts on their boxes,
-// cameras that map a screen point to the same world x and y, sound, text, Input filled by the host,
+// cameras that map a screen point in pixels to world x and y, sound, text, Input filled by the host,
 // Time, Application and PlayerPrefs in memory.
 using System.Collections.Generic;
 
@@ -18,6 +18,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
+			if (isKinematic) return;
 			if (mode == ForceMode.Force) velocity += force / mass * Engine.frameTime;
 			else if (mode == ForceMode.Acceleration) velocity += force * Engine.frameTime;
 			else if (mode == ForceMode.Impulse) velocity += force / mass;
@@ -114,9 +115,13 @@ namespace UnityEngine
 
 		public static Camera mainCamera { get { return main; } }
 
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return Engine.WorldPoint(position); }
 
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, -1000), Vector3.forward); }
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			Vector3 world = Engine.WorldPoint(position);
+			return new Ray(new Vector3(world.x, world.y, -1000), Vector3.forward);
+		}
 	}
 
 	public class Shader
@@ -129,6 +134,9 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Shader shader = new Shader();
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+
+		/// <summary>For the host: whether a texture offset was ever set.</summary>
+		public bool offsetSet { get { return offsets.Count > 0; } }
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
 
@@ -163,9 +171,18 @@ namespace UnityEngine
 		public float volume = 1;
 		public bool isPlaying;
 
-		public void Play() { isPlaying = true; }
+		/// <summary>What is heard is printed: the clip played, or a playing source stopped, at a volume above 0.</summary>
+		public void Play()
+		{
+			if (volume > 0) Engine.Print("sound " + name + " " + (clip ? clip.name : ""));
+			isPlaying = true;
+		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop()
+		{
+			if (isPlaying && volume > 0) Engine.Print("sound " + name + " stopped");
+			isPlaying = false;
+		}
 	}
 
 	public class TextMesh : Component
@@ -214,6 +231,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 480;
+		public static int height = 320;
 	}
 
 	public static class Application

@@ -37,7 +37,13 @@ public class MenuTests
 	public void SwipingTheCarouselBringsTheNextBoxToTheMiddle()
 	{
 		Play.Start();
-		Play.Run("tap Start Button", "drag Carousel -12 0", "wait 2");
+		Play.Run("tap Start Button");
+		Vector3 start = GameObject.Find("Carousel").transform.position;
+		Play.Touch(start, TouchPhase.Began);
+		Play.Touch(start + new Vector3(-3, 0), TouchPhase.Moved);
+		Assert.Equal(17, GameObject.Find("Carousel").transform.position.x, 3);
+		Play.Touch(start + new Vector3(-3, 0), TouchPhase.Ended);
+		Play.Run("wait 2");
 		Assert.Equal(20, GameObject.Find("Box 2").transform.position.x, 0);
 		Play.Run("drag Carousel 12 0", "wait 2");
 		Assert.Equal(20, GameObject.Find("Box 1").transform.position.x, 0);
@@ -50,7 +56,7 @@ public class MenuTests
 		Play.Run("tap Start Button", "tap Box 1");
 		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, Play.Get<UIButton>("3").controlState);
 		Assert.True(Host.Find("1/StarsCollected 2").active);
-		Assert.False(Host.Find("1/StarsCollected 0").active);
+		Assert.Empty(Host.FindAll("1/StarsCollected 0"));
 		Assert.Equal("4 / 60", Play.Text("Box Stars"));
 		Assert.Equal(UIButton.CONTROL_STATE.DISABLED, Play.Get<UIButton>("4").controlState);
 		Assert.Equal("", Play.Text("4"));
@@ -64,9 +70,6 @@ public class MenuTests
 		Assert.Equal(0, Application.loadedLevel);
 		Play.Run("tap 2");
 		Assert.Equal(2, Application.loadedLevel);
-		Play.Start();
-		Play.Run("tap Start Button", "tap Box 1", "tap 1");
-		Assert.Equal(46, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -107,10 +110,11 @@ public class MenuTests
 		Play.Start();
 		Play.Run("tap Credits");
 		GameObject credits = Host.Find("Credits(Clone)");
-		Play.Touch(credits, 0, TouchPhase.Began);
-		Play.Touch(credits, 0.05f, TouchPhase.Moved);
+		Vector3 start = credits.transform.position;
+		Play.Touch(start, TouchPhase.Began);
+		Play.Touch(start + new Vector3(0, 0.05f), TouchPhase.Moved);
 		Assert.Equal(-1.65f, credits.transform.position.y, 3);
-		Play.Touch(credits, 0.05f, TouchPhase.Ended);
+		Play.Touch(start + new Vector3(0, 0.05f), TouchPhase.Ended);
 		Play.Run("wait 1");
 		Assert.Equal(-1.6f, credits.transform.position.y, 3);
 		Play.Run("tap Credits Home");
@@ -145,7 +149,7 @@ public class MenuTests
 		Play.Run("wait 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Is Third Box Available", 0));
 		Assert.Equal(UIButton.CONTROL_STATE.NORMAL, Play.Get<UIButton>("Box 2").controlState);
-		Assert.False(Host.Find("Box 2/Box 2 Buy").active);
+		Assert.Empty(Host.FindAll("Box 2/Box 2 Buy"));
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class ObstacleTests
 		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
 		Assert.True(PlayingObject.isBallBroken);
 		Assert.Equal(1, AchievementsScript.numOfTimesElectricFieldAttacked);
-		Assert.False(Host.Find("Electric Field/Spark 1").active);
+		Assert.Empty(Host.FindAll("Electric Field/Spark 1"));
 		Play.Run("contact Electric Field Food");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
 	}

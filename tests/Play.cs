@@ -75,9 +75,10 @@ static class Play
 		for (int i = 0; i < count; i++) Run("tap Food Generator", "contact BucketCollider Food");
 	}
 
-	public static void Touch(GameObject target, float dy, TouchPhase phase)
+	/// <summary>A touch at a world point, made in pixels, for one frame.</summary>
+	public static void Touch(Vector3 point, TouchPhase phase)
 	{
-		Input.touches = new UnityEngine.Touch[] { new UnityEngine.Touch { position = target.transform.position + new Vector3(0, dy), phase = phase } };
+		Input.touches = new UnityEngine.Touch[] { new UnityEngine.Touch { position = Engine.ScreenPoint(point), phase = phase } };
 		Engine.RunFrame();
 	}
 

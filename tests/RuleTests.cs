@@ -54,6 +54,24 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void TheRatePromptKeepsARatingAndGoesOnToTheLevelOrTheNextBox()
+	{
+		Play.Level(10);
+		WinAndGoOn(4);
+		Play.Run("tap Rate");
+		Assert.True(Play.Printed("open " + Variables.marketLink));
+		Assert.Equal(11, Application.loadedLevel);
+		Assert.Equal(2, PlayerPrefs.GetInt("Rate It Status", 0));
+		Play.Start(15, 2);
+		Play.BuyAll();
+		Play.Run("tap Start Button", "tap Box 1", "tap 15");
+		WinAndGoOn(4);
+		Play.Run("tap Rate Later");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.True(BoxColliderScript.moveToNextBox);
+	}
+
+	[Fact]
 	public void TheLastActEndsWithTheNewspaper()
 	{
 		Play.Level(45);
