@@ -167,8 +167,8 @@ public static class Host
 		foreach (GameObject g in found)
 		{
 			string line = name + " at " + g.transform.position;
-			float angle = g.transform.eulerAngles.z;
-			if (angle.ToString("0.00") != "0.00" && angle.ToString("0.00") != "360.00") line += ", angle " + angle.ToString("0.00");
+			string angle = g.transform.eulerAngles.z.ToString("0.00");
+			if (angle != "0.00" && angle != "360.00") line += ", angle " + angle;
 			if (g.rigidbody) line += ", velocity " + g.rigidbody.velocity;
 			PackedSprite sprite = g.GetComponent<PackedSprite>();
 			if (sprite && sprite.playing.Length > 0) line += ", playing " + sprite.playing;
