@@ -55,18 +55,6 @@ namespace UnityEngine
 			return from + (to - from) * t;
 		}
 
-		/// <summary>Turns the direction and blends the length, as between two directions from the origin.</summary>
-		public static Vector3 Slerp(Vector3 from, Vector3 to, float t)
-		{
-			t = Mathf.Clamp01(t);
-			Vector3 a = from.normalized, b = to.normalized;
-			float dot = Math.Clamp(a.x * b.x + a.y * b.y + a.z * b.z, -1f, 1f);
-			Vector3 across = (b - a * dot).normalized;
-			if (a == zero || b == zero || across == zero) return Lerp(from, to, t);
-			float angle = (float)Math.Acos(dot) * t;
-			return (a * (float)Math.Cos(angle) + across * (float)Math.Sin(angle)) * (from.magnitude + (to.magnitude - from.magnitude) * t);
-		}
-
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			Vector3 toTarget = target - current;

@@ -45,6 +45,7 @@ public class MenuTests
 		Play.Touch(start + new Vector3(-3, 0), TouchPhase.Ended);
 		Play.Run("wait 2");
 		Assert.Equal(20, GameObject.Find("Box 2").transform.position.x, 0);
+		Assert.Equal(-2, GameObject.Find("Carousel").transform.position.y, 3);
 		Play.Run("drag Carousel 12 0", "wait 2");
 		Assert.Equal(20, GameObject.Find("Box 1").transform.position.x, 0);
 	}

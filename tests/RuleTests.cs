@@ -109,11 +109,23 @@ public class RuleTests
 		Assert.True(Play.Posted(9));
 		Assert.Equal("Feeder Award", Play.Text("Achievement Text"));
 		Assert.True(Play.Printed("OpenFeint unlock achievement 1236792"));
+		Assert.True(PlayerPrefsX.GetBoolArray("Achievements GameCenter", false, 40)[9]);
 		Assert.Equal(UIPanelManager.SHOW_MODE.BringInForward, Play.Get<UIPanel>("Achievement Info").lastMode);
 		Play.Run("wait 1");
 		Assert.Equal(UIPanelManager.SHOW_MODE.BringInBack, Play.Get<UIPanel>("Achievement Info").lastMode);
 		Assert.False(GameUIController.achievementScript.PostAchievement(9));
 		Assert.Equal(2, AchievementsScript.numberOfTimesLevelPlayed);
+	}
+
+	[Fact]
+	public void AnActsStarAwardCountsOnlyThatActsStars()
+	{
+		Play.Level(30);
+		Game.starsCollected[0] = 3;
+		Play.Food();
+		Play.Run("contact Star 1 Food", "contact Star 2 Food", "contact Star 3 Food", "contact Star 4 Food");
+		Play.Feed(3);
+		Assert.True(Play.Posted(4));
 	}
 
 	[Fact]

@@ -253,6 +253,7 @@ public class AchievementsScript : MonoBehaviour
 						// Identifiers must be numeric strings, or int.Parse throws.
 						openFeint.UnlockAchievement(int.Parse(androidIdentifiers[index]));
 						isAchievementDisplayedInGamecenter[index] = true;
+						PlayerPrefsX.SetBoolArray ("Achievements GameCenter", isAchievementDisplayedInGamecenter);
 					}
 				break;
 			}
@@ -288,8 +289,7 @@ public class AchievementsScript : MonoBehaviour
 		if (!checkForStarsCount)
 			return;
 		
-		// 60 is 4 stars times 15 levels. The running sum resets only after an act reaches 60.
-		// Otherwise it carries into the next act's check.
+		// 60 is 4 stars times 15 levels. The running sum resets at each act's last level.
 		int stars = 0;
 		// Covers levels before the explored one. For example, explored level 16 gives i from 0 to
 		// 14, which includes act 1's check at i == 14.
@@ -301,24 +301,24 @@ public class AchievementsScript : MonoBehaviour
 				if(stars == 60)
 				{
 					GameUIController.achievementScript.PostAchievement(3);/*commander of Act1*/	
-					stars = 0;
 				}
+				stars = 0;
 			}
 			else if(i == 29)
 			{
 				if(stars == 60)
 				{
 					GameUIController.achievementScript.PostAchievement(4);/*commander of Act2*/
-					stars = 0;
 				}
+				stars = 0;
 			}
 			else if(i == 44)
 			{
 				if(stars == 60)
 				{
 					GameUIController.achievementScript.PostAchievement(5);/*commander of Act3*/	
-					stars = 0;
 				}
+				stars = 0;
 			}
 		}
 	}
@@ -523,6 +523,7 @@ public class AchievementsScript : MonoBehaviour
 			Invoke("RemoveAchievementPanel",2.0f);
 			// Saving after the flag is set keeps the banner from reappearing after a restart.
 			PlayerPrefsX.SetBoolArray ("Achievements", isAchievementDisplayed);
+			PlayerPrefsX.SetBoolArray ("Achievements GameCenter", isAchievementDisplayedInGamecenter);
 			
 			return true;
 		}

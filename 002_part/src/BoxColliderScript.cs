@@ -105,9 +105,9 @@ public class BoxColliderScript : MonoBehaviour {
 		
  		if(!autoMove) return;
 		
-		// Slerp eases towards the target and never lands on it exactly, so the 0.1 threshold below
+		// Lerp eases towards the target and never lands on it exactly, so the 0.1 threshold below
 		// is what ends the move.
-		myTransform.position = Vector3.Slerp(myTransform.position,targetPos,Time.deltaTime * 3);
+		myTransform.position = Vector3.Lerp(myTransform.position,targetPos,Time.deltaTime * 3);
 		
 		float dis = Mathf.Abs(myTransform.position.x - targetPos.x);
 		

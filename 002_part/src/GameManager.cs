@@ -258,7 +258,7 @@ public class GameManager : MonoBehaviour {
 
 		public static void PauseGame ()
 		{
-				Game.gameState = Game.GameState.Playing;
+				Game.gameState = Game.GameState.Paused;
 				ballObjects = GameObject.FindGameObjectsWithTag ("Ball");
 		
 				for (int i = 0; i < ballObjects.Length; i++) {
