@@ -8,8 +8,6 @@ public class BouncyFish : MonoBehaviour {
 		if (other.gameObject.tag == "Ball")
 		{
 			// Vector2 conversion drops z.
-			Vector2 velocityNormalized = other.rigidbody.velocity.normalized;
-			Vector2 contact = other.contacts[0].point;
 			Vector2 normal = other.contacts[0].normal;
 			audio.Play();
 			// The ball leaves along the reversed first contact normal at speed 4, whatever its

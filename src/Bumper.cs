@@ -10,8 +10,6 @@ public class Bumper : MonoBehaviour {
 	void OnCollisionEnter(Collision other){
 		if(other.gameObject.tag =="Ball"){
 			audio.Play();
-			Vector2 velocityDirection = other.rigidbody.velocity.normalized;
-			Vector2 pos = other.contacts[0].point;
 			Vector2 normal = other.contacts[0].normal;
 			// Any ball leaves along the negated contact normal at speed 4, whatever its impact
 			// speed.

@@ -235,8 +235,6 @@ public class GameManager : MonoBehaviour {
 
 		public void StopBubbles ()
 		{
-				float t = Time.realtimeSinceStartup;
-		
 				leftRendererComponent.particleEmitter.emit = false;
 				rightRendererComponent.particleEmitter.emit = false;
 		}

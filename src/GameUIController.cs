@@ -168,7 +168,7 @@ public class GameUIController : MonoBehaviour {
 		
 			    bucketScript = GameObject.Find ("BucketCollider").GetComponent <Bucket> ();
 		
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.5f, 0.6f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.5f, 0.6f);
 				
 				// Fires at 1.1 s, after the 0.6 s delay plus 0.5 s fade ends, so the fader is
 				// hidden only once it is fully clear.
@@ -343,7 +343,7 @@ public class GameUIController : MonoBehaviour {
 				pauseScreenPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
 				nextLevelPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
 				gameOverPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.4f, 0.2f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.4f, 0.2f);
 		
 				// From pause the panels are already up, so the reload waits 0.6 s; otherwise 1 s
 				// lets the popups close first.
@@ -359,7 +359,7 @@ public class GameUIController : MonoBehaviour {
 		private void ContinueButtonClicked ()
 		{
 				Time.timeScale = 1;
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.3f, 0f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.3f, 0f);
 				pauseScreenPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
 				Game.gameState = previousGameState;
 				
@@ -372,7 +372,7 @@ public class GameUIController : MonoBehaviour {
 				pauseScreenPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
 				nextLevelPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
 				gameOverPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.4f, 0.2f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.4f, 0.2f);
 		
 				if (Game.gameState == Game.GameState.Paused) {
 						Invoke ("ShowMainMenuScreen", 0.6f);
@@ -424,7 +424,7 @@ public class GameUIController : MonoBehaviour {
 				nextLevelGameObject.transform.position = nextLevelInitialPosition;
 				nextLevelPopup.DisplayScore ();
 				timeStarted = false;
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, fadeInColor, EZAnimation.linear, 0.5f, 1f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, fadeInColor, EZAnimation.linear, 0.5f, 1f);
 				nextLevelPanel.StartTransition (UIPanelManager.SHOW_MODE.ACTIVATE);
 		}
 
@@ -451,7 +451,7 @@ public class GameUIController : MonoBehaviour {
 				Invoke ("LevelFailSound", 0.2f);
 				gameOverPanel.transform.position = gameOverInitialPosition;
 				timeStarted = false;
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, fadeInColor, EZAnimation.linear, 0.5f, 1f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, fadeInColor, EZAnimation.linear, 0.5f, 1f);
 				gameOverPanel.StartTransition (UIPanelManager.SHOW_MODE.ACTIVATE);
 		}
 
@@ -485,10 +485,7 @@ public class GameUIController : MonoBehaviour {
 				tempTakeInput = false;
 				Game.refreshScore = false;
 				nextLevelPanel.StartTransition (UIPanelManager.SHOW_MODE.HIDE);
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.5f, 0.6f);
-		
-				GameObject rateIt;
-				GameObject unlockAll;
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, completeFadeInColor, EZAnimation.linear, 0.5f, 0.6f);
 		
 				bool showRateIt = false;
 				bool showUnlockAll = false;
@@ -514,9 +511,9 @@ public class GameUIController : MonoBehaviour {
 						if (lastBox) { // if last box simply display news paper
 								Invoke ("ShowNewsPaper", 1.5f);
 						} else if (showUnlockAll) { // purchase the second box
-								unlockAll = Instantiate (unlockAllPrepab, new Vector3 (-20, 10, 5.4f), Quaternion.identity) as GameObject;
+								Instantiate (unlockAllPrepab, new Vector3 (-20, 10, 5.4f), Quaternion.identity);
 						} else if (showRateIt) { // display rateIt link
-								rateIt = Instantiate (rateItPrefab, new Vector3 (-20, 10, 5.4f), Quaternion.identity) as GameObject;
+								Instantiate (rateItPrefab, new Vector3 (-20, 10, 5.4f), Quaternion.identity);
 				
 						} else {  // go to main screen
 								BoxColliderScript.moveToNextBox = true;
@@ -529,7 +526,7 @@ public class GameUIController : MonoBehaviour {
 						// Level 11 shows the rate prompt in place of loading; the level is loaded
 						// elsewhere in that case.
 						if (Game.currentLevel == 11) { // if on 11 show rateIt button only, on first 10 levels hey zap will be displayed
-								rateIt = Instantiate (rateItPrefab, new Vector3 (-20, 10, 5.4f), Quaternion.identity) as GameObject;
+								Instantiate (rateItPrefab, new Vector3 (-20, 10, 5.4f), Quaternion.identity);
 						} else {
 								// The check-in runs before the load at 1.2 s, while this scene is
 								// still alive.
@@ -557,7 +554,7 @@ public class GameUIController : MonoBehaviour {
 		
 		private void ShowNewsPaper ()
 		{
-				FadeSprite.Do ((SpriteRoot)fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.2f, 0.5f);
+				FadeSprite.Do (fader, EZAnimation.ANIM_MODE.To, fadeOutColor, EZAnimation.linear, 0.2f, 0.5f);
 				GameObject.Find ("Audio Fan").audio.Stop ();
 				GameObject newsPaper = GameObject.Find ("News Paper");
 				iTween.ScaleTo (newsPaper, new Vector3 (9.1f, 6.1f, 0.01f), 0.5f);

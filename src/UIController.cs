@@ -550,9 +550,7 @@ public class UIController : MonoBehaviour
 	
 	void UpdateLeaderBoard()
 	{
-		int score=0;
-		score=GetScore();
-		openFeint.SubmitScore(Variables.leaderboardIdentifier, score);
+		openFeint.SubmitScore(Variables.leaderboardIdentifier, GetScore());
 	}
 	
 	static int GetScore()
