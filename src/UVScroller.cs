@@ -1,11 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
-public partial class UVScroller : MonoBehaviour
+public class UVScroller : MonoBehaviour
 {
-    public float scrollSpeed;
-
-    public UVScroller() => scrollSpeed = 0.1F;
+    public float scrollSpeed = 0.1F;
 
     public void Update()
     {
@@ -17,9 +14,5 @@ public partial class UVScroller : MonoBehaviour
         // width every 10 seconds.
         float offset = Time.time * scrollSpeed;
         renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0F));
-    }
-
-    public void Main()
-    {
     }
 }
