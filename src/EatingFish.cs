@@ -124,15 +124,15 @@ public class EatingFish : MonoBehaviour
 			audio.Play() ;
 		}
 		
-		// Holds the tag, not the name; the check below mixes tags and object names.
-		string name = other.tag ;
+		// The check below mixes tags and object names.
+		string objectTag = other.tag ;
 		string objectName = other.name ;
 		
 		if (objectName == "Collider 2" || objectName == "Collider 1"
 			|| objectName == "FLeft" || objectName == "FRight"
-				|| objectName == "Rebounding" || name == "Fish"
-				|| name == "N Bar" || name == "D Bar" || objectName == "Gate 1"
-				|| objectName == "Gate 2" || name == "Bumper")
+				|| objectName == "Rebounding" || objectTag == "Fish"
+				|| objectTag == "N Bar" || objectTag == "D Bar" || objectName == "Gate 1"
+				|| objectName == "Gate 2" || objectTag == "Bumper")
 		{
 			
 			eatingFishTransform.Rotate (0, 180 , 0) ;
